@@ -181,17 +181,53 @@ namespace ThaiCompanyTranslator
                 }
             }
         }
-        public void translateCommandSigurd(ref string raw) { }
+        public void translateCommandSigurd(ref string raw)
+        {
+            if (this.translateDict.TryGetValue(this.translateLang, out var translateLanguage) &&
+                translateLanguage.TryGetValue("sigurdCommands", out var translateMapping))
+            {
+                foreach (KeyValuePair<string, string> kvp in translateMapping)
+                {
+                    raw = raw.Replace(kvp.Key, kvp.Value);
+                }
+            }
+        }
 
         public bool translateDetailMoons(ref string raw)
         {
             string rawtmp = raw;
+            if (this.translateDict.TryGetValue(this.translateLang, out var translateLanguage) &&
+                translateLanguage.TryGetValue("moonDetails", out var translateMapping))
+            {
+                foreach (KeyValuePair<string, string> kvp in translateMapping)
+                {
+                    raw = raw.Replace(kvp.Key, kvp.Value);
+                }
+            }
             return raw == rawtmp;
         }
-        public void translateDetailStore(ref string raw) { }
+        public void translateDetailStore(ref string raw)
+        {
+            if (this.translateDict.TryGetValue(this.translateLang, out var translateLanguage) &&
+                translateLanguage.TryGetValue("storeDetails", out var translateMapping))
+            {
+                foreach (KeyValuePair<string, string> kvp in translateMapping)
+                {
+                    raw = raw.Replace(kvp.Key, kvp.Value);
+                }
+            }
+        }
         public bool translateDetailBestiary(ref string raw)
         {
             string rawtmp = raw;
+            if (this.translateDict.TryGetValue(this.translateLang, out var translateLanguage) &&
+                translateLanguage.TryGetValue("bestiaryDetails", out var translateMapping))
+            {
+                foreach (KeyValuePair<string, string> kvp in translateMapping)
+                {
+                    raw = raw.Replace(kvp.Key, kvp.Value);
+                }
+            }
             return raw == rawtmp;
         }
         public bool translateDetailSigurd(ref string raw)
