@@ -261,8 +261,8 @@ namespace ThaiCompanyTranslator
             foreach (var pattern in this.translatePatternArr)
             {
                 Regex regex = new Regex(pattern["pattern"]);
-                Match match = regex.Match(raw);
-                if (match.Success)
+                // Each match is rewritten from its own captures.
+                raw = regex.Replace(raw, match =>
                 {
                     // The array has Groups.Count slots but only Count - 1 are filled, leaving the
                     // last slot null; string.Format renders null as empty, so a template
@@ -279,11 +279,10 @@ namespace ThaiCompanyTranslator
 
                     var saa = pattern[this.translateLang];
                     object[] objs = items;
-                    // The formatted template is passed as a regex replacement string, so any "$"
-                    // in it is read as a group reference. Replace also rewrites every match, not
-                    // only the first one found.
-                    raw = regex.Replace(raw, string.Format(saa, objs));
-                }
+                    // The formatted template is expanded as a regex replacement string, so any "$"
+                    // in it is read as a group reference.
+                    return match.Result(string.Format(saa, objs));
+                });
 
             }
         }

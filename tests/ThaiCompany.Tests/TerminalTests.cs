@@ -48,8 +48,8 @@ public class TerminalTests
     {
         string scan = "To scan for the number of items left on the current planet.";
         string noAction = "There was no action supplied with the word.";
-        Assert.Equal($"{Th["otherCommands"][scan]}\n{Th["misc"][noAction]}\nค่าเดินทางไป 41-{Th["moonCommands"]["Experimentation"]} คือ $60",
-            Show($"{scan}\n{noAction}\nThe cost to route to 41-Experimentation is $60."));
+        Assert.Equal($"{Th["otherCommands"][scan]}\n{Th["misc"][noAction]}\nค่าเดินทางไป 41-{Th["moonCommands"]["Experimentation"]} คือ $60\nค่าเดินทางไป 220-{Th["moonCommands"]["Assurance"]} คือ $0",
+            Show($"{scan}\n{noAction}\nThe cost to route to 41-Experimentation is $60.\nThe cost to route to 220-Assurance is $0."));
     }
 
     [Fact]
