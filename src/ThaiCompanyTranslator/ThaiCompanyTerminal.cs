@@ -277,11 +277,10 @@ namespace ThaiCompanyTranslator
                         items[i - 1] = translateItemName(ref raw1);
                     }
 
-                    var saa = pattern[this.translateLang];
-                    object[] objs = items;
+                    var template = pattern[this.translateLang];
                     // The formatted template is expanded as a regex replacement string, so any "$"
                     // in it is read as a group reference.
-                    return match.Result(string.Format(saa, objs));
+                    return match.Result(string.Format(template, items));
                 });
 
             }
