@@ -43,7 +43,7 @@ namespace ThaiCompanyTranslator
         /// </summary>
         public string translate(ref string modifiedDisplayText, ref TerminalNode node)
         {
-            string raw = node.displayText.ToString();
+            string raw = node.displayText;
             if (raw.Contains("[currentDay]"))
             {
                 this.translateWelcome(ref modifiedDisplayText);
