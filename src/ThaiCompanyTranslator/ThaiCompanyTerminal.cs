@@ -271,10 +271,10 @@ namespace ThaiCompanyTranslator
                     string[] items = new string[match.Groups.Count];
                     for (int i = 1; i < match.Groups.Count; i++)
                     {
-                        string raw1 = match.Groups[i].Value;
+                        string itemName = match.Groups[i].Value;
                         // Captured values are run through the moonCommands section before going
                         // into the template.
-                        items[i - 1] = translateItemName(ref raw1);
+                        items[i - 1] = translateItemName(ref itemName);
                     }
 
                     var template = pattern[this.translateLang];
